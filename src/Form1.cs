@@ -1557,7 +1557,7 @@ namespace ZaldaTro
         /// <summary>
         /// Rebuilds the connection list each time it opens: ports of four USB vendor and product id
         /// pairs get a label prefix, NFCKit converter ports get the converter type, the remaining
-        /// system ports are added bare, and then UDP and TCP.
+        /// system ports are added bare, and then UDP, TCP and SSL.
         /// </summary>
         private void cmbConnection_DropDown(object sender, EventArgs e)
         {
@@ -1686,6 +1686,7 @@ namespace ZaldaTro
             // Network entries always come last in the list.
             cmbConnection.Items.Add("UDP");
             cmbConnection.Items.Add("TCP");
+            cmbConnection.Items.Add("SSL");
         }
 
         /// <summary>

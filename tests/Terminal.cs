@@ -1,0 +1,156 @@
+/*
+ * Test helper: shows Form1 as the program does, answers its modal dialogs, reaches its controls and
+ * handlers, and pumps the message loop until received text has arrived.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZaldaTro.Tests
+{
+    class Terminal : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        public static readonly string SettingsFile = Application.StartupPath + "/Settings.term";
+        public readonly Form1 Form = new Form1();
+
+        /// <summary>
+        /// Writes settings (or removes the file when null) and shows the form, answering the
+        /// disclaimer with the given button.
+        /// </summary>
+        public Terminal(string settings = null, string disclaimer = "Accept")
+        {
+            if (settings == null)
+                File.Delete(SettingsFile);
+            else
+                File.WriteAllText(SettingsFile, settings);
+            Answer(disclaimer);
+            Form.Show();
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(Form1).GetField(field, Any).GetValue(Form);
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            try
+            {
+                return typeof(Form1).GetMethod(method, Any).Invoke(Form, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public string Text(string control)
+        {
+            return Get<Control>(control).Text;
+        }
+
+        public void Click(string button)
+        {
+            Get<Button>(button).PerformClick();
+        }
+
+        /// <summary>
+        /// Raises MouseUp on a control, which reaches the handler that the Designer joined to it.
+        /// </summary>
+        public void MouseUp(string control, MouseButtons button)
+        {
+            typeof(Control).GetMethod("OnMouseUp", Any).Invoke(Get<Control>(control), new object[] { new MouseEventArgs(button, 1, 0, 0, 0) });
+        }
+
+        /// <summary>
+        /// Opens the connection list, picks the entry and presses Connect.
+        /// </summary>
+        public void Connect(string entry)
+        {
+            ComboBox connection = Get<ComboBox>("cmbConnection");
+            Call("cmbConnection_DropDown", connection, EventArgs.Empty);
+            connection.SelectedItem = entry;
+            Click("btnConnect");
+        }
+
+        /// <summary>
+        /// Types a line and presses Send.
+        /// </summary>
+        public void Send(string line)
+        {
+            Get<TextBox>("txtSend").Text = line;
+            Click("btnSend");
+        }
+
+        /// <summary>
+        /// Pumps the message loop until the condition holds or the seconds pass.
+        /// </summary>
+        public static bool Pump(Func<bool> until, double seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!until())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        static readonly Queue<Tuple<string, Action<Form>>> answers = new Queue<Tuple<string, Action<Form>>>();
+        static readonly HashSet<Form> answered = new HashSet<Form>();
+        static System.Windows.Forms.Timer timer;
+
+        /// <summary>
+        /// Queues an answer for the next modal dialog: fill may set its fields, then the button
+        /// with the given caption is clicked.
+        /// </summary>
+        public static void Answer(string button, Action<Form> fill = null)
+        {
+            answers.Enqueue(Tuple.Create(button, fill));
+            if (timer == null)
+            {
+                timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += delegate
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
+                    if (dialog == null || answers.Count == 0)
+                        return;
+                    answered.Add(dialog);
+                    Tuple<string, Action<Form>> answer = answers.Dequeue();
+                    if (answer.Item2 != null)
+                        answer.Item2(dialog);
+                    Controls(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == answer.Item1).PerformClick();
+                };
+            }
+            timer.Start();
+        }
+
+        public static IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in Controls(c))
+                    yield return d;
+            }
+        }
+
+        public void Dispose()
+        {
+            answers.Clear();
+            if (Get<Button>("btnConnect").Text == "Disconnect")
+                Click("btnConnect");
+            Form.Dispose();
+        }
+    }
+}

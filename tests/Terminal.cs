@@ -52,9 +52,13 @@ namespace ZaldaTro.Tests
             }
         }
 
-        public string Text(string control)
+        /// <summary>
+        /// Text of a control or a status bar item.
+        /// </summary>
+        public string Text(string field)
         {
-            return Get<Control>(control).Text;
+            object item = Get<object>(field);
+            return (string)item.GetType().GetProperty("Text").GetValue(item);
         }
 
         public void Click(string button)
@@ -106,33 +110,58 @@ namespace ZaldaTro.Tests
             return true;
         }
 
-        static readonly Queue<Tuple<string, Action<Form>>> answers = new Queue<Tuple<string, Action<Form>>>();
+        static readonly Queue<Tuple<string, string[]>> answers = new Queue<Tuple<string, string[]>>();
         static readonly HashSet<Form> answered = new HashSet<Form>();
-        static System.Windows.Forms.Timer timer;
+        static System.Threading.Timer timer;
+        /// <summary>
+        /// The message or title of each dialog answered, in order.
+        /// </summary>
+        public static readonly List<string> Said = new List<string>();
 
         /// <summary>
-        /// Queues an answer for the next modal dialog: fill may set its fields, then the button
-        /// with the given caption is clicked.
+        /// Queues an answer for the next modal dialog: its text fields get the texts in order,
+        /// then the button with the given caption is clicked. Dialogs are looked for from a
+        /// background timer and answered on their own thread, since some, such as the certificate
+        /// prompt, open on a thread other than the form's.
         /// </summary>
-        public static void Answer(string button, Action<Form> fill = null)
+        public static void Answer(string button, params string[] texts)
         {
-            answers.Enqueue(Tuple.Create(button, fill));
-            if (timer == null)
+            lock (answers)
             {
-                timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += delegate
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
-                    if (dialog == null || answers.Count == 0)
-                        return;
-                    answered.Add(dialog);
-                    Tuple<string, Action<Form>> answer = answers.Dequeue();
-                    if (answer.Item2 != null)
-                        answer.Item2(dialog);
-                    Controls(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == answer.Item1).PerformClick();
-                };
+                answers.Enqueue(Tuple.Create(button, texts));
+                if (timer == null)
+                    timer = new System.Threading.Timer(AnswerDialog, null, 50, 50);
             }
-            timer.Start();
+        }
+
+        static void AnswerDialog(object state)
+        {
+            Form dialog;
+            Tuple<string, string[]> answer;
+            lock (answers)
+            {
+                try
+                {
+                    dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated && !answered.Contains(f));
+                }
+                catch (InvalidOperationException)
+                {
+                    return;
+                }
+                if (dialog == null || answers.Count == 0)
+                    return;
+                answered.Add(dialog);
+                answer = answers.Dequeue();
+            }
+            dialog.BeginInvoke((MethodInvoker)delegate
+            {
+                FieldInfo message = dialog.GetType().GetField("msgbox_text", Any);
+                Said.Add(message != null ? (string)message.GetValue(dialog) : dialog.Text);
+                Control[] fields = Controls(dialog).Where(c => c is TextBox || (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown)).ToArray();
+                for (int i = 0; i < answer.Item2.Length; i++)
+                    fields[i].Text = answer.Item2[i];
+                Controls(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == answer.Item1).PerformClick();
+            });
         }
 
         public static IEnumerable<Control> Controls(Control parent)
@@ -147,7 +176,9 @@ namespace ZaldaTro.Tests
 
         public void Dispose()
         {
-            answers.Clear();
+            lock (answers)
+                answers.Clear();
+            Said.Clear();
             if (Get<Button>("btnConnect").Text == "Disconnect")
                 Click("btnConnect");
             Form.Dispose();

@@ -94,6 +94,7 @@ namespace ZaldaTro.Tests
                 {
                     Terminal.Answer("OK", "127.0.0.1");
                     t.Connect("TCP");
+                    Assert.True(Terminal.Pump(listener.Pending));
                     using (TcpClient device = listener.AcceptTcpClient())
                     {
                         NetworkStream stream = device.GetStream();
@@ -166,6 +167,7 @@ namespace ZaldaTro.Tests
                     Assert.Contains("Cipher:", t.Text("lblStatus"));
                     Assert.Contains("Protocol:", t.Text("lblStatus"));
                     Assert.Contains("IssuedTo:CN=ZaldaTro Test", t.Text("lblStatus"));
+                    Assert.True(device.Wait(10000));
                     SslStream stream = device.Result;
                     t.Send("ping");
                     Assert.Equal("ping", Read(stream, 4));
@@ -198,6 +200,7 @@ namespace ZaldaTro.Tests
                     t.Connect("SSL");
                     Assert.Equal("Connect", t.Text("btnConnect"));
                     Assert.Equal(0, t.Get<int>("connected"));
+                    Assert.True(device.Wait(10000));
                     Assert.Null(device.Result);
                 }
             }

@@ -75,6 +75,14 @@ namespace ZaldaTro.Tests
         }
 
         /// <summary>
+        /// Raises KeyDown on a control, as a key press does.
+        /// </summary>
+        public void KeyDown(string control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", Any).Invoke(Get<Control>(control), new object[] { new KeyEventArgs(key) });
+        }
+
+        /// <summary>
         /// Opens the connection list, picks the entry and presses Connect.
         /// </summary>
         public void Connect(string entry)

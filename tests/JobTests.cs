@@ -224,7 +224,7 @@ namespace ZaldaTro.Tests
                     t.Get<CheckBox>("chkRXHexView").Checked = hexView;
                     string[] copied = t.Get<ContextMenuStrip>("cmsRX").Items.Cast<ToolStripItem>().Select(item =>
                     {
-                        t.Call("cmsRX_ItemClicked", null, new ToolStripItemClickedEventArgs(item));
+                        t.Raise("cmsRX", "OnItemClicked", new ToolStripItemClickedEventArgs(item));
                         return Clipboard.GetText();
                     }).ToArray();
                     Assert.Equal(new[] { "A\r\n", "A\\r\\n", "41-0D-0A", "410D0A" }, copied);

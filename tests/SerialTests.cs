@@ -21,7 +21,7 @@ namespace ZaldaTro.Tests
                 Registry.LocalMachine.CreateSubKey(phantom + @"\stub49\Device Parameters").SetValue("PortName", "/dev/ttyUSB49");
                 try
                 {
-                    t.Call("cmbConnection_DropDown", null, EventArgs.Empty);
+                    t.Raise("cmbConnection", "OnDropDown", EventArgs.Empty);
                 }
                 finally
                 {

@@ -67,19 +67,23 @@ namespace ZaldaTro.Tests
         }
 
         /// <summary>
-        /// Raises MouseUp on a control, which reaches the handler that the Designer joined to it.
+        /// Raises an event of a control through its On method, which reaches the handler that the
+        /// Designer joined to it.
         /// </summary>
-        public void MouseUp(string control, MouseButtons button)
+        public void Raise(string field, string method, EventArgs args)
         {
-            typeof(Control).GetMethod("OnMouseUp", Any).Invoke(Get<Control>(control), new object[] { new MouseEventArgs(button, 1, 0, 0, 0) });
+            object item = Get<object>(field);
+            item.GetType().GetMethod(method, Any).Invoke(item, new object[] { args });
         }
 
-        /// <summary>
-        /// Raises KeyDown on a control, as a key press does.
-        /// </summary>
+        public void MouseUp(string control, MouseButtons button)
+        {
+            Raise(control, "OnMouseUp", new MouseEventArgs(button, 1, 0, 0, 0));
+        }
+
         public void KeyDown(string control, Keys key)
         {
-            typeof(Control).GetMethod("OnKeyDown", Any).Invoke(Get<Control>(control), new object[] { new KeyEventArgs(key) });
+            Raise(control, "OnKeyDown", new KeyEventArgs(key));
         }
 
         /// <summary>
@@ -87,9 +91,8 @@ namespace ZaldaTro.Tests
         /// </summary>
         public void Connect(string entry)
         {
-            ComboBox connection = Get<ComboBox>("cmbConnection");
-            Call("cmbConnection_DropDown", connection, EventArgs.Empty);
-            connection.SelectedItem = entry;
+            Raise("cmbConnection", "OnDropDown", EventArgs.Empty);
+            Get<ComboBox>("cmbConnection").SelectedItem = entry;
             Click("btnConnect");
         }
 

@@ -1031,6 +1031,9 @@ namespace ZaldaTro
                     }
                     catch
                     {
+                        // A failed write releases the flag too, before the message box lets the
+                        // keep-alive tick run.
+                        SSLStreamLock = false;
                         MessageBox.Show("ERROR: SSL write error!");
                     }
                     break;

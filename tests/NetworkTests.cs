@@ -187,6 +187,39 @@ namespace ZaldaTro.Tests
         }
 
         [Fact]
+        public void TlsWriteToADroppedDeviceIsReportedAndTheKeepAliveDisconnects()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 443);
+            Task<SslStream> device = TlsDevice(listener);
+            try
+            {
+                using (Terminal t = new Terminal())
+                {
+                    Terminal.Answer("OK", "127.0.0.1");
+                    Terminal.Answer("Yes");
+                    t.Connect("SSL");
+                    Assert.True(device.Wait(10000));
+                    device.Result.Close();
+                    Terminal.Answer("OK");
+                    // The first write after the drop may still leave this machine; a later one fails.
+                    for (int i = 0; i < 3 && !Terminal.Said.Contains("ERROR: SSL write error!"); i++)
+                    {
+                        t.Send("lost");
+                        Terminal.Pump(() => false, 0.3);
+                    }
+                    Assert.Contains("ERROR: SSL write error!", Terminal.Said);
+                    // A flag left set would make the next keep-alive tick spin for ever.
+                    Assert.False(t.Get<bool>("SSLStreamLock"));
+                    Assert.True(Terminal.Pump(() => t.Text("btnConnect") == "Connect"));
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void TlsWithRefusedCertificateStaysUnconnected()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 443);

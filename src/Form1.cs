@@ -102,8 +102,7 @@ namespace ZaldaTro
         /// </summary>
         private bool FileExists = false;
         /// <summary>
-        /// Remote address typed in the IP dialog; UDP_DataReceivedHandler builds its endpoint from
-        /// it and port.
+        /// Remote address typed in the IP dialog, a numeric address or a host name.
         /// </summary>
         string ip = "";
         /// <summary>
@@ -783,11 +782,19 @@ namespace ZaldaTro
             if (udp.Client == null)
                 return;
             // EndReceive overwrites this endpoint with the actual sender; it only needs a valid
-            // starting value.
-            IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Parse(ip), port);
-            Byte[] receiveBytes = udp.EndReceive(res, ref RemoteIpEndPoint);
-            string strUTF8 = System.Text.Encoding.UTF8.GetString(receiveBytes);
-            UpdateRX(strUTF8);
+            // starting value, which a typed host name would not give.
+            IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
+            try
+            {
+                Byte[] receiveBytes = udp.EndReceive(res, ref RemoteIpEndPoint);
+                string strUTF8 = System.Text.Encoding.UTF8.GetString(receiveBytes);
+                UpdateRX(strUTF8);
+            }
+            catch (SocketException)
+            {
+                // A port-unreachable answer to an earlier send ends this receive only; the next
+                // one is still started.
+            }
             if (udp.Client == null)
                 return;
             // Re-arming here, after the data was passed on, chains the receives one after another.

@@ -68,6 +68,11 @@ namespace ZaldaTro.Tests
                 Terminal.Pump(() => false, 0.5);
                 Assert.Equal("ping", t.Text("txtTX"));
                 Assert.Equal("ping", t.Text("txtRX"));
+                // A host name works as well as a numeric address.
+                Terminal.Answer("OK", "localhost");
+                t.Connect("UDP");
+                t.Send("host");
+                Assert.True(Terminal.Pump(() => t.Text("txtRX") == "pinghost"));
             }
         }
 

@@ -625,37 +625,32 @@ namespace ZaldaTro
         private string ToUnEscapeString(string src)
         {
 
-            // Works in two passes: first each \x with two hex digits becomes the character with
-            // that code, then the two-character escapes \0 \a \b \f \t \r \n \v are replaced.
-            // Typed text \x02AB\r\n becomes 0x02, A, B, CR, LF. Other backslash pairs, including a
-            // doubled backslash, are left as they are.
-            Regex escaped = new Regex(@"\\x([0-9A-Fa-f][0-9A-Fa-f])");
+            // Works in one pass, so the backslash of an escape is never read again as the start
+            // of another: \x with two hex digits and \u with four become the character with that
+            // code, and \0 \a \b \f \t \r \n \v \\ \' \" become the character they name, which
+            // undoes ToEscapeString. Typed text \x02AB\r\n becomes 0x02, A, B, CR, LF, and \x5cn
+            // becomes a backslash and n. Other backslash pairs are left as they are.
+            Regex escaped = new Regex(@"\\(x[0-9A-Fa-f][0-9A-Fa-f]|u[0-9A-Fa-f]{4}|[0abftrnv\\'""])");
             StringBuilder builder = new StringBuilder();
             int ndx = 0;
             foreach (Match match in escaped.Matches(src))
             {
                 // Copies the plain text between the previous match and this one, then moves ndx
-                // past the four-character escape.
+                // past the escape.
                 builder.Append(src.Substring(ndx, match.Index - ndx));
                 ndx = match.Index + match.Length;
-                // Groups[1] holds the two hex digits; the base-16 parse gives 0 to 255, used
-                // directly as the character code.
-                builder.Append((char)Convert.ToInt32(match.Groups[1].ToString(), 16));
-
+                // Groups[1] holds x or u with the hex digits, whose base-16 value is used directly
+                // as the character code, or the one character of a named escape.
+                string code = match.Groups[1].ToString();
+                if (code.Length > 1)
+                    builder.Append((char)Convert.ToInt32(code.Substring(1), 16));
+                else
+                    builder.Append("\0\a\b\f\t\r\n\v\\'\""["0abftrnv\\'\"".IndexOf(code[0])]);
             }
             // Appends whatever follows the last match, or the whole string when nothing matched.
             builder.Append(src.Substring(ndx));
 
-            return builder
-              .ToString()
-              .Replace(@"\0", "\0")
-              .Replace(@"\a", "\a")
-              .Replace(@"\b", "\b")
-              .Replace(@"\f", "\f")
-              .Replace(@"\t", "\t")
-              .Replace(@"\r", "\r")
-              .Replace(@"\n", "\n")
-              .Replace(@"\v", "\v");
+            return builder.ToString();
         }
 
         /// <summary>
@@ -665,9 +660,9 @@ namespace ZaldaTro
         {
             // Turns text into a printable single-line form: quotes and the backslash get a
             // backslash prefix, control characters with a C-style escape get that escape, other
-            // printable ASCII (0x20 to 0x7E) is kept, and everything else becomes \x plus
-            // lowercase hex. A, CR, LF, 0x7F gives A\r\n\x7f; characters above 0xFF produce more
-            // than two hex digits.
+            // printable ASCII (0x20 to 0x7E) is kept, and everything else becomes \x plus two
+            // lowercase hex digits, or \u plus four above 0xFF, the forms ToUnEscapeString reads
+            // back. A, CR, LF, 0x7F gives A\r\n\x7f.
             var literal = new StringBuilder(input.Length + 2);
 
             foreach (var c in input)
@@ -691,11 +686,16 @@ namespace ZaldaTro
                         {
                             literal.Append(c);
                         }
-                        else
+                        else if (c <= 0xff)
                         {
                             literal.Append(@"\x");
-                            // Format x2 pads to at least two lowercase digits, so 0x1B gives 1b.
+                            // Format x2 pads to two lowercase digits, so 0x1B gives 1b.
                             literal.Append(((int)c).ToString("x2"));
+                        }
+                        else
+                        {
+                            literal.Append(@"\u");
+                            literal.Append(((int)c).ToString("x4"));
                         }
                         break;
                 }

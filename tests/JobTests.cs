@@ -229,6 +229,15 @@ namespace ZaldaTro.Tests
                     }).ToArray();
                     Assert.Equal(new[] { "A\r\n", "A\\r\\n", "41-0D-0A", "410D0A" }, copied);
                 }
+                // A backslash, a quote and a character above 0xFF come back as they were received.
+                t.Get<CheckBox>("chkRXHexView").Checked = false;
+                t.Click("btnClearRX");
+                t.Call("UpdateRX", "\\n\"\u0101");
+                Assert.True(Terminal.Pump(() => t.Text("txtRX") == "\\\\n\\\"\\u0101"));
+                t.Raise("cmsRX", "OnItemClicked", new ToolStripItemClickedEventArgs(t.Get<ContextMenuStrip>("cmsRX").Items[0]));
+                Assert.Equal("\\n\"\u0101", Clipboard.GetText());
+                t.Get<CheckBox>("chkRXHexView").Checked = true;
+                Assert.Equal("5C-6E-22-3F", t.Text("txtRX"));
             }
         }
 
@@ -256,9 +265,11 @@ namespace ZaldaTro.Tests
             {
                 Assert.Equal("\0\a\b\f\t\r\n\v", t.Call("ToUnEscapeString", "\\0\\a\\b\\f\\t\\r\\n\\v"));
                 Assert.Equal("\x02" + "AB\x4a\x4a", t.Call("ToUnEscapeString", "\\x02AB\\x4a\\x4A"));
-                Assert.Equal("\\\\ \\xZZ \\q", t.Call("ToUnEscapeString", "\\\\ \\xZZ \\q"));
+                Assert.Equal("\\ \\xZZ \\q \\n", t.Call("ToUnEscapeString", "\\\\ \\xZZ \\q \\x5cn"));
                 Assert.Equal("\\'\\\"\\\\\\0\\a\\b\\f\\n\\r\\t\\v", t.Call("ToEscapeString", "'\"\\\0\a\b\f\n\r\t\v"));
-                Assert.Equal("A~\\x1b\\x7f\\xe9\\x100", t.Call("ToEscapeString", "A~\x1b\x7f\u00e9\u0100"));
+                Assert.Equal("'\"\\\0\a\b\f\n\r\t\v", t.Call("ToUnEscapeString", "\\'\\\"\\\\\\0\\a\\b\\f\\n\\r\\t\\v"));
+                Assert.Equal("A~\\x1b\\x7f\\xe9\\u0100", t.Call("ToEscapeString", "A~\x1b\x7f\u00e9\u0100"));
+                Assert.Equal("\u0100" + "0", t.Call("ToUnEscapeString", "\\u01000"));
             }
         }
 

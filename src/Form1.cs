@@ -902,11 +902,11 @@ namespace ZaldaTro
                 lblRXCount.Text = (Convert.ToInt32(lblRXCount.Text) + s.Length).ToString();
                 if (chkRXHexView.Checked)
                 {
-                    // Hex view resolves escape sequences first, then turns each character into one
+                    // Hex view turns each received character, raw and not escaped, into one
                     // ASCII byte, with characters outside ASCII becoming 3F. Chunks are joined by
                     // a dash so the box stays one dash-separated list that the copy menu and the
                     // view toggle can split back into bytes: AB followed by CR shows as 41-42-0D.
-                    byte[] responseBytes = ASCIIEncoding.ASCII.GetBytes(ToUnEscapeString(s));
+                    byte[] responseBytes = ASCIIEncoding.ASCII.GetBytes(s);
                     if (txtRX.Text != "")
                     {
                         txtRX.AppendText("-" + BitConverter.ToString(responseBytes));

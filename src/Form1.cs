@@ -145,7 +145,7 @@ namespace ZaldaTro
         List<String> Postfix = new List<String>();
         /// <summary>
         /// Armed by the flash button; while true, every device-arrival message makes WndProc look
-        /// for the target drive.
+        /// for the target drive, and a successful copy disarms it.
         /// </summary>
         private bool FlashOn = false;
         /// <summary>
@@ -2674,6 +2674,7 @@ namespace ZaldaTro
                                     // A drive name such as E:\ is cut to E: for
                                     // RemoveDriveTools.RemoveDrive.
                                     RemoveDriveTools.RemoveDrive(drive.Name.Substring(0, 2));
+                                    FlashOn = false;
                                     MessageBox.Show("Flashing of: " + FlashPath + " Successful!");
                                 }
                             }

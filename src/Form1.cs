@@ -501,6 +501,7 @@ namespace ZaldaTro
 
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 
@@ -557,6 +558,7 @@ namespace ZaldaTro
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
             value1 = textBox1.Text;
+            form.Dispose();
             return dialogResult;
         }
 

@@ -733,14 +733,15 @@ namespace ZaldaTro
         private List<string> ComPortNames(String VID, String PID)
         {
             List<string> temp = new List<string>();
-            // Any exception, such as an unreadable key or an instance without Device Parameters,
-            // ends the whole scan; the names found so far are still returned, and the list is
-            // never null.
+            // Any exception, such as an unreadable key, ends the whole scan; the names found so far
+            // are still returned, and the list is never null.
             try
             {
                 var pattern = String.Format("^VID_{0}.PID_{1}", VID, PID);
                 var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Enum");
                 Regex _rx = new Regex(pattern, RegexOptions.IgnoreCase);
+                // The root key is released when the walk ends, like every key below it.
+                using (key)
                 foreach (string subkey_name in key.GetSubKeyNames())
                 {
                     using (var subkey = key.OpenSubKey(subkey_name))
@@ -753,11 +754,13 @@ namespace ZaldaTro
                                 {
                                     foreach (string sub2Key in subkey2.GetSubKeyNames())
                                     {
-                                        using (var subkey3 = subkey2.OpenSubKey(sub2Key).OpenSubKey("Device Parameters"))
+                                        using (var instance = subkey2.OpenSubKey(sub2Key))
+                                        using (var subkey3 = instance.OpenSubKey("Device Parameters"))
                                         {
-                                            // A missing PortName value adds a null entry, which
-                                            // cmbConnection_DropDown skips.
-                                            temp.Add((string)subkey3.GetValue("PortName"));
+                                            // A missing Device Parameters key or PortName value
+                                            // adds a null entry, which cmbConnection_DropDown
+                                            // skips.
+                                            temp.Add((string)subkey3?.GetValue("PortName"));
                                         }
                                     }
                                 }

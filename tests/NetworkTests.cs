@@ -156,8 +156,11 @@ namespace ZaldaTro.Tests
             });
         }
 
-        [Fact]
-        public void TlsWithAcceptedCertificateSendsAndReceivesAcrossKeepAlives()
+        /// <summary>
+        /// Connects the form over TLS to a device on 127.0.0.1:443, accepting its certificate, and
+        /// hands the form and the device's authenticated stream to the test.
+        /// </summary>
+        static void WithTlsDevice(Action<Terminal, SslStream> test)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 443);
             Task<SslStream> device = TlsDevice(listener);
@@ -168,21 +171,8 @@ namespace ZaldaTro.Tests
                     Terminal.Answer("OK", "127.0.0.1");
                     Terminal.Answer("Yes");
                     t.Connect("SSL");
-                    Assert.Equal("Disconnect", t.Text("btnConnect"));
-                    Assert.Contains("Cipher:", t.Text("lblStatus"));
-                    Assert.Contains("Protocol:", t.Text("lblStatus"));
-                    Assert.Contains("IssuedTo:CN=ZaldaTro Test", t.Text("lblStatus"));
                     Assert.True(device.Wait(10000));
-                    SslStream stream = device.Result;
-                    t.Send("ping");
-                    Assert.Equal("ping", Read(stream, 4));
-                    Write(stream, "pong");
-                    Assert.True(Terminal.Pump(() => t.Text("txtRX") == "pong"));
-                    Terminal.Pump(() => false, 5);
-                    t.Send("again");
-                    Assert.Equal("again", Read(stream, 5));
-                    t.Click("btnConnect");
-                    Assert.True(Closed(stream));
+                    test(t, device.Result);
                 }
             }
             finally
@@ -192,36 +182,44 @@ namespace ZaldaTro.Tests
         }
 
         [Fact]
+        public void TlsWithAcceptedCertificateSendsAndReceivesAcrossKeepAlives()
+        {
+            WithTlsDevice((t, stream) =>
+            {
+                Assert.Equal("Disconnect", t.Text("btnConnect"));
+                Assert.Contains("Cipher:", t.Text("lblStatus"));
+                Assert.Contains("Protocol:", t.Text("lblStatus"));
+                Assert.Contains("IssuedTo:CN=ZaldaTro Test", t.Text("lblStatus"));
+                t.Send("ping");
+                Assert.Equal("ping", Read(stream, 4));
+                Write(stream, "pong");
+                Assert.True(Terminal.Pump(() => t.Text("txtRX") == "pong"));
+                Terminal.Pump(() => false, 5);
+                t.Send("again");
+                Assert.Equal("again", Read(stream, 5));
+                t.Click("btnConnect");
+                Assert.True(Closed(stream));
+            });
+        }
+
+        [Fact]
         public void TlsWriteToADroppedDeviceIsReportedAndTheKeepAliveDisconnects()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 443);
-            Task<SslStream> device = TlsDevice(listener);
-            try
+            WithTlsDevice((t, stream) =>
             {
-                using (Terminal t = new Terminal())
+                stream.Close();
+                Terminal.Answer("OK");
+                // The first write after the drop may still leave this machine; a later one fails.
+                for (int i = 0; i < 3 && !Terminal.Said.Contains("ERROR: SSL write error!"); i++)
                 {
-                    Terminal.Answer("OK", "127.0.0.1");
-                    Terminal.Answer("Yes");
-                    t.Connect("SSL");
-                    Assert.True(device.Wait(10000));
-                    device.Result.Close();
-                    Terminal.Answer("OK");
-                    // The first write after the drop may still leave this machine; a later one fails.
-                    for (int i = 0; i < 3 && !Terminal.Said.Contains("ERROR: SSL write error!"); i++)
-                    {
-                        t.Send("lost");
-                        Terminal.Pump(() => false, 0.3);
-                    }
-                    Assert.Contains("ERROR: SSL write error!", Terminal.Said);
-                    // A flag left set would make the next keep-alive tick spin for ever.
-                    Assert.False(t.Get<bool>("SSLStreamLock"));
-                    Assert.True(Terminal.Pump(() => t.Text("btnConnect") == "Connect"));
+                    t.Send("lost");
+                    Terminal.Pump(() => false, 0.3);
                 }
-            }
-            finally
-            {
-                listener.Stop();
-            }
+                Assert.Contains("ERROR: SSL write error!", Terminal.Said);
+                // A flag left set would make the next keep-alive tick spin for ever.
+                Assert.False(t.Get<bool>("SSLStreamLock"));
+                Assert.True(Terminal.Pump(() => t.Text("btnConnect") == "Connect"));
+            });
         }
 
         [Fact]

@@ -157,10 +157,11 @@ namespace ZaldaTro.Tests
         }
 
         /// <summary>
-        /// Connects the form over TLS to a device on 127.0.0.1:443, accepting its certificate, and
-        /// hands the form and the device's authenticated stream to the test.
+        /// Connects the form over TLS to a device on 127.0.0.1:443, answering the certificate prompt
+        /// with the given button, and hands the form and the device's authenticated stream (null
+        /// when the handshake failed) to the test.
         /// </summary>
-        static void WithTlsDevice(Action<Terminal, SslStream> test)
+        static void WithTlsDevice(string certificateAnswer, Action<Terminal, SslStream> test)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 443);
             Task<SslStream> device = TlsDevice(listener);
@@ -169,7 +170,7 @@ namespace ZaldaTro.Tests
                 using (Terminal t = new Terminal())
                 {
                     Terminal.Answer("OK", "127.0.0.1");
-                    Terminal.Answer("Yes");
+                    Terminal.Answer(certificateAnswer);
                     t.Connect("SSL");
                     Assert.True(device.Wait(10000));
                     test(t, device.Result);
@@ -184,7 +185,7 @@ namespace ZaldaTro.Tests
         [Fact]
         public void TlsWithAcceptedCertificateSendsAndReceivesAcrossKeepAlives()
         {
-            WithTlsDevice((t, stream) =>
+            WithTlsDevice("Yes", (t, stream) =>
             {
                 Assert.Equal("Disconnect", t.Text("btnConnect"));
                 Assert.Contains("Cipher:", t.Text("lblStatus"));
@@ -205,7 +206,7 @@ namespace ZaldaTro.Tests
         [Fact]
         public void TlsWriteToADroppedDeviceIsReportedAndTheKeepAliveDisconnects()
         {
-            WithTlsDevice((t, stream) =>
+            WithTlsDevice("Yes", (t, stream) =>
             {
                 stream.Close();
                 Terminal.Answer("OK");
@@ -225,25 +226,12 @@ namespace ZaldaTro.Tests
         [Fact]
         public void TlsWithRefusedCertificateStaysUnconnected()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 443);
-            Task<SslStream> device = TlsDevice(listener);
-            try
+            WithTlsDevice("No", (t, stream) =>
             {
-                using (Terminal t = new Terminal())
-                {
-                    Terminal.Answer("OK", "127.0.0.1");
-                    Terminal.Answer("No");
-                    t.Connect("SSL");
-                    Assert.Equal("Connect", t.Text("btnConnect"));
-                    Assert.Equal(0, t.Get<int>("connected"));
-                    Assert.True(device.Wait(10000));
-                    Assert.Null(device.Result);
-                }
-            }
-            finally
-            {
-                listener.Stop();
-            }
+                Assert.Equal("Connect", t.Text("btnConnect"));
+                Assert.Equal(0, t.Get<int>("connected"));
+                Assert.Null(stream);
+            });
         }
     }
 }

@@ -951,9 +951,8 @@ namespace ZaldaTro
             if (connected == (int)Connection.NotConnected)
                 return;
             string TXUnEscaped = ToUnEscapeString(s);
-            string TXNFC = TXUnEscaped;
             // The TX count adds the length of the resolved text, so a typed \x02 counts as 1.
-            lblTXCount.Text = (Convert.ToInt32(lblTXCount.Text) + ToUnEscapeString(s).Length).ToString();
+            lblTXCount.Text = (Convert.ToInt32(lblTXCount.Text) + TXUnEscaped.Length).ToString();
             // The echo follows the TX hex setting in the same dash-joined form UpdateRX uses; the
             // text echo shows resolved characters, not the escaped form.
             if (chkHex.Checked)
@@ -978,7 +977,7 @@ namespace ZaldaTro
                 case (int)Connection.ConvI2C:
                     try
                     {
-                        nfck.WriteI2C(TXNFC);
+                        nfck.WriteI2C(TXUnEscaped);
                     }
                     catch
                     {
@@ -988,7 +987,7 @@ namespace ZaldaTro
                 case (int)Connection.ConvSPI:
                     try
                     {
-                        nfck.WriteSPI(TXNFC);
+                        nfck.WriteSPI(TXUnEscaped);
                     }
                     catch
                     {
@@ -1000,7 +999,7 @@ namespace ZaldaTro
                 case (int)Connection.COMPort:
                     try
                     {
-                        sp.Write(TXNFC);
+                        sp.Write(TXUnEscaped);
                     }
                     catch
                     {
@@ -1011,7 +1010,7 @@ namespace ZaldaTro
                     try
                     {
                         // Network modes send ASCII bytes, so characters above 0x7F go out as 3F.
-                        Byte[] sendBytes = Encoding.ASCII.GetBytes(TXNFC);
+                        Byte[] sendBytes = Encoding.ASCII.GetBytes(TXUnEscaped);
                         udp.Send(sendBytes, sendBytes.Length);
                     }
                     catch
@@ -1022,7 +1021,7 @@ namespace ZaldaTro
                 case (int)Connection.TCP:
                     try
                     {
-                        tcp.Client.Send(Encoding.ASCII.GetBytes(TXNFC));
+                        tcp.Client.Send(Encoding.ASCII.GetBytes(TXUnEscaped));
                     }
                     catch
                     {
@@ -1036,7 +1035,7 @@ namespace ZaldaTro
                         // the write and flush.
                         do { } while (SSLStreamLock);
                         SSLStreamLock = true;
-                        byte[] mybyte = Encoding.ASCII.GetBytes(TXNFC);
+                        byte[] mybyte = Encoding.ASCII.GetBytes(TXUnEscaped);
                         ssl.Write(mybyte);
                         ssl.Flush();
                         SSLStreamLock = false;

@@ -1401,7 +1401,7 @@ namespace ZaldaTro
         /// </summary>
         private void btnSend_Click(object sender, EventArgs e)
         {
-            int MACROExists = 0;
+            int CMDExists = 0;
             foreach (string tempString in LastCMDs)
             {
                 if (tempString.Equals(txtSend.Text))
@@ -1410,11 +1410,11 @@ namespace ZaldaTro
                     // continuing the loop would throw on the next step.
                     LastCMDs.Remove(tempString);
                     LastCMDs.Insert(0, tempString);
-                    MACROExists++;
+                    CMDExists++;
                     break;
                 }
             }
-            if (MACROExists == 0)
+            if (CMDExists == 0)
             {
                 LastCMDs.Insert(0, txtSend.Text);
                 // A new line that pushes the history past 20 entries drops the oldest one at the
@@ -1436,18 +1436,18 @@ namespace ZaldaTro
         {
             if (e.KeyCode == Keys.Return)
             {
-                int MACROExists = 0;
+                int CMDExists = 0;
                 foreach (string tempString in LastCMDs)
                 {
                     if (tempString.Equals(txtSend.Text))
                     {
                         LastCMDs.Remove(tempString);
                         LastCMDs.Insert(0, tempString);
-                        MACROExists++;
+                        CMDExists++;
                         break;
                     }
                 }
-                if (MACROExists == 0)
+                if (CMDExists == 0)
                 {
                     LastCMDs.Insert(0, txtSend.Text);
                     if (LastCMDs.Count > 20)

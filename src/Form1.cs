@@ -1578,17 +1578,17 @@ namespace ZaldaTro
             cmbConnection.Items.Clear();
             // Only ids whose port also appears in GetPortNames are listed, so registry entries for
             // absent devices are left out.
-            string[] temp1 = System.IO.Ports.SerialPort.GetPortNames();
-            List<string> temp2 = ComPortNames("0402", "6001");
-            if (temp2 != null)
+            string[] systemPorts = System.IO.Ports.SerialPort.GetPortNames();
+            List<string> tempLPC = ComPortNames("0402", "6001");
+            if (tempLPC != null)
             {
-                if (temp2.Count != 0)
+                if (tempLPC.Count != 0)
                 {
-                    foreach (string s in temp2)
+                    foreach (string s in tempLPC)
                     {
                         if (s != null)
                         {
-                            foreach (string t in temp1)
+                            foreach (string t in systemPorts)
                             {
                                 // When the name has no space, IndexOf returns -1 and Substring(0)
                                 // compares the whole name.
@@ -1610,7 +1610,7 @@ namespace ZaldaTro
                     {
                         if (s != null)
                         {
-                            foreach (string t in temp1)
+                            foreach (string t in systemPorts)
                             {
                                 if (t.Equals(s.Substring(s.IndexOf(' ') + 1)))
                                 {
@@ -1621,16 +1621,16 @@ namespace ZaldaTro
                     }
                 }
             }
-            List<string> temp3 = ComPortNames("0403", "6001");
-            if (temp3 != null)
+            List<string> tempFT232 = ComPortNames("0403", "6001");
+            if (tempFT232 != null)
             {
-                if (temp3.Count != 0)
+                if (tempFT232.Count != 0)
                 {
-                    foreach (string s in temp3)
+                    foreach (string s in tempFT232)
                     {
                         if (s != null)
                         {
-                            foreach (string t in temp1)
+                            foreach (string t in systemPorts)
                             {
                                 if (t.Equals(s.Substring(s.IndexOf(' ') + 1)))
                                 {
@@ -1641,16 +1641,16 @@ namespace ZaldaTro
                     }
                 }
             }
-            List<string> temp4 = ComPortNames("04B4", "0002");
-            if (temp4 != null)
+            List<string> tempNFCKit = ComPortNames("04B4", "0002");
+            if (tempNFCKit != null)
             {
-                if (temp4.Count != 0)
+                if (tempNFCKit.Count != 0)
                 {
-                    foreach (string s in temp4)
+                    foreach (string s in tempNFCKit)
                     {
                         if (s != null)
                         {
-                            foreach (string t in temp1)
+                            foreach (string t in systemPorts)
                             {
                                 if (t.Equals(s.Substring(s.IndexOf(' ') + 1)))
                                 {
@@ -1683,18 +1683,18 @@ namespace ZaldaTro
             }
             // A system port is added bare only if no entry already ends in it after its first
             // space; for NFCKit_SPI COM5 that text is COM5, so COM5 is not listed twice.
-            foreach (string t in temp1)
+            foreach (string t in systemPorts)
             {
-                int AlreadyAdded = 1;
+                int NotListed = 1;
                 foreach (Object o in cmbConnection.Items)
                 {
                     if (t.Equals(o.ToString().Substring(o.ToString().IndexOf(' ') + 1)))
                     {
-                        AlreadyAdded = 0;
+                        NotListed = 0;
                         break;
                     }
                 }
-                if (AlreadyAdded == 1)
+                if (NotListed == 1)
                     cmbConnection.Items.Add(t);
             }
             // Network entries always come last in the list.

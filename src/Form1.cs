@@ -1067,8 +1067,8 @@ namespace ZaldaTro
                     if (chkRXHexView.Checked)
                     {
                         // 48-49 parses to the bytes 48 and 49, which ASCII-decode to HI.
-                        byte[] HexSend = Array.ConvertAll(txtRX.Text.Split('-'), s => Convert.ToByte(s, 16));
-                        ClipText = new System.Text.ASCIIEncoding().GetString(HexSend);
+                        byte[] HexBytes = Array.ConvertAll(txtRX.Text.Split('-'), s => Convert.ToByte(s, 16));
+                        ClipText = Encoding.ASCII.GetString(HexBytes);
                     }
                     else
                     {
@@ -1079,9 +1079,8 @@ namespace ZaldaTro
                 case "Copy ASCII Escaped":
                     if (chkRXHexView.Checked)
                     {
-                        byte[] HexSend = Array.ConvertAll(txtRX.Text.Split('-'), s => Convert.ToByte(s, 16));
-                        System.Text.ASCIIEncoding temp = new System.Text.ASCIIEncoding();
-                        ClipText = ToEscapeString(temp.GetString(HexSend));
+                        byte[] HexBytes = Array.ConvertAll(txtRX.Text.Split('-'), s => Convert.ToByte(s, 16));
+                        ClipText = ToEscapeString(Encoding.ASCII.GetString(HexBytes));
                     }
                     else
                     {
@@ -1488,18 +1487,17 @@ namespace ZaldaTro
             if (chkHex.Checked)
             {
                 // Text to hex gives one ASCII byte per character, so HI becomes 48-49.
-                byte[] unicodeBytes = Encoding.ASCII.GetBytes(txtTX.Text);
+                byte[] asciiBytes = Encoding.ASCII.GetBytes(txtTX.Text);
                 txtTX.Text = "";
-                txtTX.AppendText(BitConverter.ToString(unicodeBytes));
+                txtTX.AppendText(BitConverter.ToString(asciiBytes));
             }
             else
             {
                 // Hex to text parses every dash-separated pair as a byte and ASCII-decodes the
                 // result.
-                byte[] HexSend = Array.ConvertAll(txtTX.Text.Split('-'), s => Convert.ToByte(s, 16));
-                System.Text.ASCIIEncoding ASCIIsend = new System.Text.ASCIIEncoding();
+                byte[] HexBytes = Array.ConvertAll(txtTX.Text.Split('-'), s => Convert.ToByte(s, 16));
                 txtTX.Text = "";
-                txtTX.AppendText(ASCIIsend.GetString(HexSend));
+                txtTX.AppendText(Encoding.ASCII.GetString(HexBytes));
             }
         }
 
@@ -1520,17 +1518,16 @@ namespace ZaldaTro
             {
                 txtRX.Text = txtRX.Text.Replace("\r\n", "");
                 string temptxt = ToUnEscapeString(txtRX.Text);
-                byte[] unicodeBytes = Encoding.ASCII.GetBytes(temptxt);
+                byte[] asciiBytes = Encoding.ASCII.GetBytes(temptxt);
                 txtRX.Text = "";
-                txtRX.AppendText(BitConverter.ToString(unicodeBytes));
+                txtRX.AppendText(BitConverter.ToString(asciiBytes));
             }
             else
             {
-                byte[] HexSend = Array.ConvertAll(txtRX.Text.Split('-'), s => Convert.ToByte(s, 16));
-                System.Text.ASCIIEncoding ASCIIsend = new System.Text.ASCIIEncoding();
+                byte[] HexBytes = Array.ConvertAll(txtRX.Text.Split('-'), s => Convert.ToByte(s, 16));
                 txtRX.Text = "";
 
-                txtRX.AppendText(ToEscapeString(ASCIIsend.GetString(HexSend)));
+                txtRX.AppendText(ToEscapeString(Encoding.ASCII.GetString(HexBytes)));
 
                 if (cmbNewline.SelectedItem.ToString() != "")
                 {

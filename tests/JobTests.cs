@@ -10,11 +10,6 @@ namespace ZaldaTro.Tests
     {
         const string Settings = "Newline:\\r\\n\r\nPrefix :\\x02\r\nPostfix:\\x03\r\nM1     :AT\\r\\n\r\nM1N    :Hello\r\nM12    :\\x1b\r\nM12N   :Escape\r\nUnknown:ignored\r\n";
 
-        static string[] Items(Terminal t, string combo)
-        {
-            return t.Get<ComboBox>(combo).Items.Cast<object>().Select(o => o.ToString()).ToArray();
-        }
-
         /// <summary>
         /// Shows the form with the settings and connects over UDP to 127.0.0.1, where each send
         /// comes back into the RX box.
@@ -32,9 +27,9 @@ namespace ZaldaTro.Tests
         {
             using (Terminal t = new Terminal(Settings))
             {
-                Assert.Equal(new[] { "", "\\r\\n" }, Items(t, "cmbNewline"));
-                Assert.Equal(new[] { "", "\\x02" }, Items(t, "cmbPrefix"));
-                Assert.Equal(new[] { "", "\\x03" }, Items(t, "cmbPostfix"));
+                Assert.Equal(new[] { "", "\\r\\n" }, t.Items("cmbNewline"));
+                Assert.Equal(new[] { "", "\\x02" }, t.Items("cmbPrefix"));
+                Assert.Equal(new[] { "", "\\x03" }, t.Items("cmbPostfix"));
                 Assert.Equal("Hello", t.Text("btnM1"));
                 Assert.Equal("Escape", t.Text("btnM12"));
                 Terminal.Answer("OK", "Nine", "m9");
@@ -46,7 +41,7 @@ namespace ZaldaTro.Tests
                 "M1N    :Hello", "M9N    :Nine", "M10N   :Ten", "M12N   :Escape" }, File.ReadAllLines(Terminal.SettingsFile));
             using (Terminal t = new Terminal(File.ReadAllText(Terminal.SettingsFile)))
             {
-                Assert.Equal(new[] { "", "\\x02" }, Items(t, "cmbPrefix"));
+                Assert.Equal(new[] { "", "\\x02" }, t.Items("cmbPrefix"));
                 Assert.Equal(new[] { "Hello", "Nine", "Ten", "Escape" }, new[] { "btnM1", "btnM9", "btnM10", "btnM12" }.Select(t.Text));
                 Assert.Equal("m10", t.Get<string[]>("ButtonFunction")[9]);
             }
@@ -63,20 +58,20 @@ namespace ZaldaTro.Tests
                 ComboBox box = t.Get<ComboBox>(combo);
                 Terminal.Answer("OK", "\\x04");
                 t.MouseUp(combo, MouseButtons.Right);
-                Assert.Equal(new[] { "", "\\x04" }, Items(t, combo));
+                Assert.Equal(new[] { "", "\\x04" }, t.Items(combo));
                 Assert.Equal(new[] { tag + "\\x04" }, File.ReadAllLines(Terminal.SettingsFile));
                 Terminal.Answer("OK", "\\x04");
                 Terminal.Answer("OK");
                 t.MouseUp(combo, MouseButtons.Right);
                 Assert.Equal("Element already exists!", Terminal.Said.Last());
-                Assert.Equal(new[] { "", "\\x04" }, Items(t, combo));
+                Assert.Equal(new[] { "", "\\x04" }, t.Items(combo));
                 box.SelectedIndex = 1;
                 Terminal.Answer("No");
                 t.MouseUp(combo, MouseButtons.Right);
-                Assert.Equal(new[] { "", "\\x04" }, Items(t, combo));
+                Assert.Equal(new[] { "", "\\x04" }, t.Items(combo));
                 Terminal.Answer("Yes");
                 t.MouseUp(combo, MouseButtons.Right);
-                Assert.Equal(new[] { "" }, Items(t, combo));
+                Assert.Equal(new[] { "" }, t.Items(combo));
                 Assert.Equal(0, box.SelectedIndex);
                 Assert.Empty(File.ReadAllLines(Terminal.SettingsFile));
             }

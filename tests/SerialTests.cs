@@ -27,7 +27,7 @@ namespace ZaldaTro.Tests
                 {
                     Registry.LocalMachine.DeleteSubKeyTree(phantom);
                 }
-                string[] items = t.Get<ComboBox>("cmbConnection").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                string[] items = t.Items("cmbConnection");
                 Assert.Contains("CP2102 /dev/ttyUSB41", items);
                 Assert.Contains("NFCKit_SPI /dev/ttyUSB42", items);
                 Assert.Contains("/dev/ttyUSB43", items);

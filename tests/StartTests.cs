@@ -1,6 +1,4 @@
 using System.IO;
-using System.Linq;
-using System.Windows.Forms;
 using Xunit;
 
 namespace ZaldaTro.Tests
@@ -13,9 +11,9 @@ namespace ZaldaTro.Tests
             using (Terminal t = new Terminal())
             {
                 Assert.True(t.Form.Visible);
-                Assert.Equal(new object[] { "", "\\x02" }, t.Get<ComboBox>("cmbPrefix").Items.Cast<object>());
-                Assert.Equal(new object[] { "", "\\r\\n", "\\r\\n\\x03" }, t.Get<ComboBox>("cmbPostfix").Items.Cast<object>());
-                Assert.Equal(new object[] { "", "\\r\\n", "\\r\\n\\x03" }, t.Get<ComboBox>("cmbNewline").Items.Cast<object>());
+                Assert.Equal(new[] { "", "\\x02" }, t.Items("cmbPrefix"));
+                Assert.Equal(new[] { "", "\\r\\n", "\\r\\n\\x03" }, t.Items("cmbPostfix"));
+                Assert.Equal(new[] { "", "\\r\\n", "\\r\\n\\x03" }, t.Items("cmbNewline"));
                 Assert.Contains("Prefix :\\x02", File.ReadAllLines(Terminal.SettingsFile));
             }
         }

@@ -40,6 +40,14 @@ namespace ZaldaTro.Tests
             return (T)typeof(Form1).GetField(field, Any).GetValue(Form);
         }
 
+        /// <summary>
+        /// Texts of a combo box's entries, in order.
+        /// </summary>
+        public string[] Items(string combo)
+        {
+            return Get<ComboBox>(combo).Items.Cast<object>().Select(o => o.ToString()).ToArray();
+        }
+
         public object Call(string method, params object[] args)
         {
             try
